@@ -97,6 +97,7 @@ namespace UnityEngine
             var m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (m == null) return false;
             var p = m.GetParameters();
+            if (p.Length > 0 && value == null) { Debug.Log("Failed to call " + methodName + ": it needs a value"); return true; }
             try { m.Invoke(this, p.Length == 0 ? null : new[] { Convert.ChangeType(value, p[0].ParameterType, CultureInfo.InvariantCulture) }); }
             catch (TargetInvocationException e) { Debug.Log(e.InnerException.GetType().Name + ": " + e.InnerException.Message); }
             return true;
