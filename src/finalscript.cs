@@ -22,7 +22,7 @@ public class finalscript : MonoBehaviour {
 	
 	}
 
-	IEnumerator  AutoScroll(ScrollRect srollRect, float startPosition, float endPosition, float duration)
+	IEnumerator  AutoScroll(ScrollRect scrollRect, float startPosition, float endPosition, float duration)
 	{
 		yield return new WaitForSeconds(0.5f);
 		print("L");
@@ -32,8 +32,8 @@ public class finalscript : MonoBehaviour {
 		while(t < 1.0f)
 		{
 			t += Time.deltaTime / duration;
-			srollRect.horizontalNormalizedPosition = Mathf.Lerp(startPosition, endPosition, t);
-			srollRect.verticalNormalizedPosition= Mathf.Lerp(startPosition, endPosition, t);
+			scrollRect.horizontalNormalizedPosition = Mathf.Lerp(startPosition, endPosition, t);
+			scrollRect.verticalNormalizedPosition= Mathf.Lerp(startPosition, endPosition, t);
 
 			yield return null;
 		}
