@@ -6,17 +6,17 @@ public class finalscript : MonoBehaviour {
 
 	public GameObject[]  Paneellss ;
 	public GameObject click;
-	bool A;
-	bool B;
-	bool C;
-	bool D; 
+	bool fruitsChosen;
+	bool sauceChosen;
+	bool dishChosen;
+	bool juiceChosen; 
 
 	// Use this for initialization
 	void Start () {
-		A=false;
-		B=false;
-		C=false;
-		D=false;
+		fruitsChosen=false;
+		sauceChosen=false;
+		dishChosen=false;
+		juiceChosen=false;
 		// The sprite is picked by the stored choice, e.g. chicken 2 gives "ChickenF2".
 		GameObject.Find("chicken").GetComponent<tk2dSprite>().SetSprite("ChickenF"+GameManager.Instance.chicken);
 	
@@ -81,7 +81,7 @@ public class finalscript : MonoBehaviour {
 	}
 	public void FRUITSS(int select)
 	{
-		A=true;
+		fruitsChosen=true;
 		GameObject.Find("FP").GetComponent<ParticleSystem>().Play();
 		GameObject.Find("FP").GetComponent<AudioSource>().Play();
 		GameObject.Find("10").GetComponent<AudioSource>().Play();
@@ -93,7 +93,7 @@ public class finalscript : MonoBehaviour {
 
 	public void Sauces(int select)
 	{
-		B=true;
+		sauceChosen=true;
 		GameObject.Find("SP").GetComponent<ParticleSystem>().Play();
 		GameObject.Find("SP").GetComponent<AudioSource>().Play();
 		GameObject.Find("10").GetComponent<AudioSource>().Play();
@@ -104,7 +104,7 @@ public class finalscript : MonoBehaviour {
 
 	public void extradishess(int select)
 	{
-		C=true;
+		dishChosen=true;
 		GameObject.Find("DP").GetComponent<ParticleSystem>().Play();
 		GameObject.Find("DP").GetComponent<AudioSource>().Play();
 		GameObject.Find("10").GetComponent<AudioSource>().Play();
@@ -115,7 +115,7 @@ public class finalscript : MonoBehaviour {
 	}
 	public void Juicess(int select)
 	{
-		D=true;
+		juiceChosen=true;
 		GameObject.Find("JP").GetComponent<ParticleSystem>().Play();
 		GameObject.Find("JP").GetComponent<AudioSource>().Play();
 		GameObject.Find("11").GetComponent<AudioSource>().Play();
@@ -182,10 +182,10 @@ public class finalscript : MonoBehaviour {
 	
 		// All four choices must be made before Next slides in; clearing the flags stops the tween
 		// from restarting every frame, and one later pick alone does not bring it in again.
-		if(A && B && C && D)
+		if(fruitsChosen && sauceChosen && dishChosen && juiceChosen)
 		{
 			GameObject.Find("Next").transform.DOMoveX(4.1f,3f).SetEase(Ease.InOutBack);		
-			A=false;B=false;C=false;D=false;
+			fruitsChosen=false;sauceChosen=false;dishChosen=false;juiceChosen=false;
 		}
 
 		// GetKey stays true while Escape is held, so this runs each frame until the scene changes.
