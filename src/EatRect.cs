@@ -4,7 +4,7 @@ public class EatRect : MonoBehaviour
 {
     public float xay;
     public float yay;
-    int A = 0;
+    int bites = 0;
     // Start is called once before the first execution of Update after the MonoBehaviour is created
     void Start()
     {
@@ -15,17 +15,17 @@ public class EatRect : MonoBehaviour
 
         xay = x;
         yay = y;
-        // Only bites inside this rectangle place a mask and count toward A; positions outside are
+        // Only bites inside this rectangle place a mask and are counted; positions outside are
         // just stored above.
         if (x > -4 && x < 4 && y < 2.5f && y > -3.06f)
         {
-            A++;
+            bites++;
             GameObject clone;
             clone = Instantiate(GameObject.Find("DepthMask"), new Vector3(x, y, 0), Quaternion.identity);
             clone.transform.parent = GameObject.Find("Container").transform;
             // Equality makes the end-of-round animation run once, on the tenth counted bite; later
-            // bites raise A without replaying it.
-            if (A == 10)
+            // bites raise the count without replaying it.
+            if (bites == 10)
             {
                 GameObject.Find("Home").transform.DOMoveY(1.25f, 2f).SetEase(Ease.InOutBack).SetDelay(0.2f);
                 GameObject.Find("Reply").transform.DOMoveY(1.25f, 2f).SetEase(Ease.InOutBack).SetDelay(0.5f);
