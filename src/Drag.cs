@@ -181,7 +181,7 @@ public class Drag : MonoBehaviour
             ActionMoveEvent();
         }
     }
-    void tP()
+    void PlayGlitter()
     {
         GameObject.Find("glitter2").GetComponent<ParticleSystem>().Play();
         GameObject.Find("glitter2").GetComponent<AudioSource>().Play();
@@ -201,9 +201,9 @@ public class Drag : MonoBehaviour
     {
         GameObject.Find("PartPeper").GetComponent<ParticleSystem>().Play();
         GameObject.Find("PartPeper").GetComponent<AudioSource>().Play();
-        // When the pepper has left, Platemove brings the chicken plate back in. tP marks the
-        // moment the pepper starts leaving.
-        GameObject.Find("Peper").transform.DOMoveX(8f, 0.5f).SetDelay(3.3f).SetEase(Ease.OutBounce).OnComplete(Platemove).OnStart(tP);
+        // When the pepper has left, Platemove brings the chicken plate back in.
+        // PlayGlitter marks the moment the pepper starts leaving.
+        GameObject.Find("Peper").transform.DOMoveX(8f, 0.5f).SetDelay(3.3f).SetEase(Ease.OutBounce).OnComplete(Platemove).OnStart(PlayGlitter);
     }
 
 
@@ -218,7 +218,7 @@ public class Drag : MonoBehaviour
     }
     void peperenable ()
     {
-        tP();
+        PlayGlitter();
         GameObject.Find("Peper").GetComponent<BoxCollider>().enabled = true;
         GameObject.Find("Peper").GetComponent<Animator>().enabled = true;
     }
@@ -237,7 +237,7 @@ public class Drag : MonoBehaviour
     }
     void Saltenble()
     {
-        tP();
+        PlayGlitter();
         GameObject.Find("salt").GetComponent<Animator>().enabled = true;
         GameObject.Find("salt").GetComponent<BoxCollider>().enabled = true;
     }
@@ -251,7 +251,7 @@ public class Drag : MonoBehaviour
     }
     void brownsugarenable()
     {
-        tP();
+        PlayGlitter();
         // The sauce sound started in saucedone is paused here so it stops as the next ingredient
         // becomes available.
         GameObject.Find("M").GetComponent<AudioSource>().Pause();
